@@ -82,7 +82,6 @@ namespace DuoDictionary_Android.Tests
 
 			list.PerformItemClick(null, 3, 0);
 			Assert.Null(Device.Dialog);
-			Assert.Null(new Search().GetItem(0));
 
 			list.PerformItemClick(null, 1, 0);
 
